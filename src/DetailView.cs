@@ -16,14 +16,12 @@ public class DetailView : AnimatedObject {
 	public GUIStyle styleText;
 	
 	public bool isShowing;
-	public bool isOrderPlaced;
 	
 	public AudioSource audioClick;
 	
 	public override void Awake () {
 		base.Awake();
 		isShowing = false;
-		isOrderPlaced = false;
 		
 		styleBuy = new GUIStyle();
 		styleBuy.normal.background = (Resources.Load ("ButtonBuy") as Texture2D);
@@ -42,9 +40,6 @@ public class DetailView : AnimatedObject {
 			rectBuy.x = rect.x+Screen.width*.22f;
 		}
 		rectText = new Rect(rect.x+rect.width*.06f, rect.y+rect.height*.45f, rect.width*.88f, rect.height*.3f);
-		if(!isMoving){
-			isOrderPlaced = false;
-		}
 	}
 	
 	void OnGUI () {
@@ -65,19 +60,16 @@ public class DetailView : AnimatedObject {
 		StartMoving(new Vector2(rectOriginal.x, rectOriginal.y), new Vector2(rectOriginal.x+Screen.width*.02f, rectOriginal.y), 0.1f, true);
 		StartColorChange(new Color(1,1,1,0), new Color(1,1,1,1), 0.1f);
 		Invoke ("OnShow", 0.01f);
-		isOrderPlaced = true;
 	}
 	
 	public void OnDeactivate () {
 		Invoke ("OnHide", 0.3f);
 		StartMoving(new Vector2(rect.x, rect.y), new Vector2(rectOriginal.x, rectOriginal.y), 0.3f, false);
 		StartColorChange(new Color(1,1,1,1), new Color(1,1,1,0), 0.3f);
-		isOrderPlaced = true;
 	}
 	
 	public void OnDeactivateDelayed (float delay) {
 		Invoke ("OnDeactivate", delay);
-		isOrderPlaced = true;
 	}
 	
 	public void OnShow () {

@@ -13,27 +13,18 @@ public class PanelArtySkill : AnimatedObject {
 	public int dayUsed;
 	
 	public bool isShowing;
-	public bool isOrderPlaced;
 	
 	public AudioSource audioClick;
 	
 	public override void Awake () {
 		base.Awake();
 		isShowing = false;
-		isOrderPlaced = false;
 		mGeneral = GameObject.Find("ManagerGeneral").GetComponent<ManagerGeneral>();
 		
 		rect = new Rect(Screen.width*.02f, Screen.height*.8f, Screen.width*.1f, Screen.height*.17f);
 		styleArty = new GUIStyle();
 		styleArty.normal.background = (Resources.Load ("ButtonArty") as Texture2D);
 		styleArty.active.background = ManagerLevelup.DarkenImage(styleArty.normal.background, 0.8f);
-	}
-	
-	public override void Update () {
-		base.Update();
-		if(!isColorChanging){
-			isOrderPlaced = false;
-		}
 	}
 	
 	void OnGUI () {
@@ -53,12 +44,10 @@ public class PanelArtySkill : AnimatedObject {
 	public void OnActivate () {
 		StartColorChange(new Color(1,1,1,0), new Color(1,1,1,1), 0.3f);
 		Invoke ("OnShow", 0.01f);
-		isOrderPlaced = true;
 	}
 	
 	public void OnAactivateDelayed (float delay) {
 		Invoke ("OnActivate", delay);
-		isOrderPlaced = true;
 	}
 	
 	public void OnShow () {

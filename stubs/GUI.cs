@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine {
-	public enum TextAnchor { UpperLeft, MiddleLeft, MiddleCenter }
+	public enum TextAnchor { UpperLeft, MiddleLeft }
 
 	public class GUIStyleState {
 		public Texture2D background;
