@@ -44,7 +44,7 @@ public class ManagerGeneral : MonoBehaviour {
 		rectText = new Rect(rectCornerPanel.x+Screen.width*.055f, rectCornerPanel.y+Screen.height*.025f, Screen.width*.1f, Screen.height*.1f);
 		// Day starts at 0 for a fresh save; it is written back only when the upgrade phase ends.
 		day = PlayerPrefs.GetInt ("day", 0);
-		gold = PlayerPrefs.GetInt ("gold", 999888777);
+		gold = PlayerPrefs.GetInt ("gold", 0);
 		
 		dayRecord = PlayerPrefs.GetInt ("dayRecord",0);
 		killRecord = PlayerPrefs.GetInt ("killRecord",0);
@@ -58,8 +58,9 @@ public class ManagerGeneral : MonoBehaviour {
 		if(day>=22){	mGameplay.zombiePrefs.Add (mGameplay.zombieShieldPref); }
 		if(day>=30){mGameplay.zombiePrefs.Add (mGameplay.zombieShieldPref);}
 		
-		if(day>=2){	mGameplay.zombiePrefs.Add (mGameplay.zombieDogPref); }
-		if(day>=15){	mGameplay.zombiePrefs.Add (mGameplay.zombieDogPref); }
+		if(day>=3){	mGameplay.zombiePrefs.Add (mGameplay.zombieDogPref); }
+		if(day>=12){	mGameplay.zombiePrefs.Add (mGameplay.zombieDogPref); }
+		if(day>=30){	mGameplay.zombiePrefs.Add (mGameplay.zombieDogPref); }
 		
 		// Hard-set on every load; later checks in the upgrade manager and the ad timer branch on
 		// these two flags.

@@ -95,7 +95,8 @@ public class MessagePanel : AnimatedObject {
 		StartMoving(new Vector2(rect.x, rect.y), new Vector2(rectOriginal.x, rectOriginal.y), 0.3f, false);
 		StartColorChange(new Color(1,1,1,1), new Color(1,1,1,0), 0.3f);
 		// Time resumes at once, because the hide animation and the Invoke timer do not run while
-		// the time scale is 0.
+		// the time scale is 0; a time stop still pending from OnActivate is called off.
+		CancelInvoke ("OnTimeStop");
 		OnTimeResume();
 		t0Anim = Time.time;
 		isOrderPlaced = true;

@@ -184,6 +184,9 @@ public class ScrollView : AnimatedObject
 				{
 					isScrolling = true;
 					lastPosition = mP;
+					// Clicks come back only with a new press: OnGUI takes the release after this
+					// Update, so re-enabling them on release would let a drag select a thumbnail.
+					isButtonClickable = true;
 				}
 				else
 				{
@@ -192,7 +195,7 @@ public class ScrollView : AnimatedObject
 					lastPosition = mP;
 					
 					// Moving more than 20 px in one frame counts as a drag and disables thumbnail
-					// clicks until the button is released.
+					// clicks until the next press.
 					if (Mathf.Abs (displacement.x) > 20 || Mathf.Abs (displacement.y) > 20)
 					{
 						isButtonClickable = false;
@@ -202,8 +205,6 @@ public class ScrollView : AnimatedObject
 		}
 		else
 		{
-			isButtonClickable = true;
-			
 			if (isScrolling == true)
 			{
 				isScrolling = false;

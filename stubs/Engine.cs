@@ -88,6 +88,11 @@ namespace UnityEngine {
 		public void Invoke (string methodName, float time) {
 			Engine.invokes.Add (new Tuple<float, MonoBehaviour, string> (Time.time + time, this, methodName));
 		}
+
+		/// <summary>Calls off this behaviour's pending Invokes of the named method.</summary>
+		public void CancelInvoke (string methodName) {
+			Engine.invokes.RemoveAll (i => i.Item2 == this && i.Item3 == methodName);
+		}
 	}
 
 	public class Renderer : Component {

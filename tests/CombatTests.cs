@@ -23,7 +23,7 @@ public class CombatTests {
 		ManagerGeneral mGeneral = StartDay (7);
 		ManagerGameplay mGameplay = mGeneral.mGameplay;
 		Assert.Equal (7, PlayerPrefs.GetInt ("day"));
-		Assert.Equal (999888777, PlayerPrefs.GetInt ("gold"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("gold"));
 		Assert.Equal (100, PlayerPrefs.GetFloat ("barrier"));
 		Assert.Equal (System.DateTime.Now.ToString ("dd-MMM-yyyy"), PlayerPrefs.GetString ("dateSaved"));
 		Assert.Equal (8, mGeneral.day);
@@ -63,7 +63,7 @@ public class CombatTests {
 		Tap (z.transform.position + new Vector3 (0, 0.6f, 0));
 		Assert.Equal (1, mGeneral.kill);
 		Assert.Equal (1, mGeneral.headshot);
-		Assert.Equal (999888787, mGeneral.gold);
+		Assert.Equal (10, mGeneral.gold);
 		Assert.Equal (10, mGeneral.goldCollectedToday);
 
 		Zombie shield = Spawn (mGameplay, mGameplay.zombieShieldPref);

@@ -22,7 +22,7 @@ public class UpgradeTests {
 
 	[Fact]
 	public void ShopBuysAndEquipsWeapons () {
-		Start ("SceneGameplay");
+		Start ("SceneGameplay", ("gold", 2000));
 		ManagerGeneral mGeneral = Find<ManagerGeneral> ("ManagerGeneral");
 		Tap ("ButtonBuyWeapon");
 		Run ("wait 0.5");
@@ -33,7 +33,7 @@ public class UpgradeTests {
 		Assert.NotNull (Drawn ("DetailRifle"));
 		Tap ("ButtonBuy");
 		Run ("wait 0.1");
-		Assert.Equal (999888777 - 1500, mGeneral.gold);
+		Assert.Equal (500, mGeneral.gold);
 		Assert.Equal ("Rifle", mGeneral.mLevelup.bunkerList[0].gun.name);
 		Assert.Null (Drawn ("ButtonBuy"));
 		Assert.True (Drawn ("tickGreen").rect.y > Drawn ("ThumbRifle").rect.y);
@@ -84,6 +84,13 @@ public class UpgradeTests {
 		Assert.Equal (0, Time.timeScale);
 		Run ("key escape");
 		Run ("wait 0.6");
+		Assert.Null (Drawn ("GameOverSharePanel"));
+		Assert.Equal (1, Time.timeScale);
+
+		Run ("key escape");
+		Run ("wait 0.1");
+		Tap ("ButtonNo");
+		Run ("wait 1");
 		Assert.Null (Drawn ("GameOverSharePanel"));
 		Assert.Equal (1, Time.timeScale);
 
