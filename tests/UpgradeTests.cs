@@ -129,8 +129,9 @@ public class UpgradeTests {
 		Assert.False (Logged ("WP8CallBack.CreateAd"));
 		Assert.False (mGeneral.mLevelup.pinPanel.isShowing);
 		Start ("SceneGameplay", ("day", 12));
-		Run ("wait 0.5");
+		Run ("wait 1");
 		Assert.False (Find<BuyProPanel> ("BuyProPanel").isShowing);
+		Tap ("ButtonGotIt");
 
 		mGeneral = Find<ManagerGeneral> ("ManagerGeneral");
 		mGeneral.day = 8;
