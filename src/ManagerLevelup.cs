@@ -158,8 +158,8 @@ public class ManagerLevelup : MonoBehaviour {
 		// Guarded by isArtySkillLoaded so the message and panel appear only once, even if this is
 		// invoked more than once.
 		if(!mGeneral.mGameplay.bunkerMe.isArtySkillLoaded){
-			panelArtySkill.OnAactivateDelayed(0.1f);
-			messagePanel.OnAactivateDelayed(0.1f);
+			panelArtySkill.OnActivateDelayed(0.1f);
+			messagePanel.OnActivateDelayed(0.1f);
 			messagePanel.str = "Reinforcement arrived! \nAn artillery battalion has arrived the field, they'll give us some much needed fire support.";
 			messagePanel.styleText.fontSize = (int)(32*(float)Screen.width/1366.0f);
 			mGeneral.mGameplay.bunkerMe.LoadArtySkill();
@@ -219,17 +219,17 @@ public class ManagerLevelup : MonoBehaviour {
 			// A stored RatePrompt of 0 means the prompt has not been dismissed for good; a missing
 			// key reads as 0.
 			if(PlayerPrefs.GetInt("RatePrompt")==0){
-				ratePanel.OnAactivateDelayed(0.03f); 
+				ratePanel.OnActivateDelayed(0.03f); 
 			}
 		}
 		
 		if(!mGeneral.isAndroid){
-			if(mGeneral.day ==15 || mGeneral.day==25){ pinPanel.OnAactivateDelayed(0.02f); }
+			if(mGeneral.day ==15 || mGeneral.day==25){ pinPanel.OnActivateDelayed(0.02f); }
 		}
 		
 		if(!mGeneral.isAndroid){
 			if(mGeneral.day ==12 || mGeneral.day==22){ 
-				buyProPanel.OnAactivateDelayed(0.03f);
+				buyProPanel.OnActivateDelayed(0.03f);
 				buyProPanel.str = "The full version provides unlimited ads free gameplay. \n \nWould you like to download?";
 				
 			}

@@ -107,7 +107,7 @@ public class MessagePanel : AnimatedObject {
 		isOrderPlaced = true;
 	}
 	
-	public void OnAactivateDelayed (float delay) {
+	public void OnActivateDelayed (float delay) {
 		Invoke ("OnActivate", delay);
 		isOrderPlaced = true;
 	}

@@ -46,7 +46,7 @@ public class PanelArtySkill : AnimatedObject {
 		Invoke ("OnShow", 0.01f);
 	}
 	
-	public void OnAactivateDelayed (float delay) {
+	public void OnActivateDelayed (float delay) {
 		Invoke ("OnActivate", delay);
 	}
 	

@@ -160,7 +160,7 @@ public class RatePanel : AnimatedObject
 	
 	//=========================================================================================================
 	
-	public void OnAactivateDelayed (float delay)
+	public void OnActivateDelayed (float delay)
 	{
 		Invoke ("OnActivate", delay);
 		isOrderPlaced = true;

@@ -100,7 +100,7 @@ public class StartGamePanel : AnimatedObject
 				// instead of gameplay and this panel stays up.
 				if (mLevelup.mGeneral.day == 8 && isInTrial && mLevelup.mGeneral.isPaidVersion)
 				{
-					mLevelup.purchasePanel.OnAactivateDelayed (0.02f);
+					mLevelup.purchasePanel.OnActivateDelayed (0.02f);
 				}
 				else
 				{
@@ -164,7 +164,7 @@ public class StartGamePanel : AnimatedObject
 	
 	//=========================================================================================================
 	
-	public void OnAactivateDelayed (float delay)
+	public void OnActivateDelayed (float delay)
 	{
 		Invoke ("OnActivate", delay);
 		isOrderPlaced = true;

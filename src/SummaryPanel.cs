@@ -164,7 +164,7 @@ public class SummaryPanel : AnimatedObject
 	
 	//=========================================================================================================
 	
-	public void OnAactivateDelayed (float delay)
+	public void OnActivateDelayed (float delay)
 	{
 		Invoke ("OnActivate", delay);
 		isOrderPlaced = true;
