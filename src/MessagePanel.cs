@@ -27,8 +27,7 @@ public class MessagePanel : AnimatedObject {
 		isShowing = false;
 		isOrderPlaced = false;
 		// Requires an object named exactly ManagerGeneral in the scene.
-		GameObject go = GameObject.Find("ManagerGeneral");
-		mGeneral = go.GetComponent<ManagerGeneral>();
+		mGeneral = GameObject.Find("ManagerGeneral").GetComponent<ManagerGeneral>();
 		
 		rectOriginal = new Rect(Screen.width*.23f, Screen.height*.32f, Screen.width*.42f, Screen.height*.44f);
 		rect = rectOriginal;

@@ -56,8 +56,7 @@ public class RatePanel : AnimatedObject
 	// Use this for initialization
 	public override void Start () 
 	{
-		GameObject Manager_ = GameObject.Find ("ManagerLevelup");
-		mLevelup = Manager_.GetComponent<ManagerLevelup>();
+		mLevelup = GameObject.Find ("ManagerLevelup").GetComponent<ManagerLevelup>();
 		
 		// The manager lookup runs before base.Start, so mLevelup is set even if the base start
 		// already triggers drawing.

@@ -53,8 +53,7 @@ public class StartGamePanel : AnimatedObject
 	// Use this for initialization
 	public override void Start () 
 	{
-		GameObject Manager_ = GameObject.Find ("ManagerLevelup");
-		mLevelup = Manager_.GetComponent<ManagerLevelup>();
+		mLevelup = GameObject.Find ("ManagerLevelup").GetComponent<ManagerLevelup>();
 		
 		base.Start();
 	}

@@ -28,8 +28,7 @@ public class SummaryPanel : AnimatedObject
 		isShowing = false;
 		isOrderPlaced = false;
 		
-		GameObject Manager_ = GameObject.Find ("ManagerLevelup");
-		mLevelup = Manager_.GetComponent<ManagerLevelup>();
+		mLevelup = GameObject.Find ("ManagerLevelup").GetComponent<ManagerLevelup>();
 		
 		// Starts at -40% of screen width so it is fully off-screen; OnActivate moves it 70% right,
 		// to 30%.

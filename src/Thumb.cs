@@ -26,8 +26,7 @@ public class Thumb : MonoBehaviour
 	
 	public virtual void Awake ()
 	{
-		GameObject Manager_ = GameObject.Find ("ManagerLevelup");
-		mLevelup = Manager_.GetComponent<ManagerLevelup>();
+		mLevelup = GameObject.Find ("ManagerLevelup").GetComponent<ManagerLevelup>();
 		
 		// Set in both Awake and Start, so it is true again at Start even if changed in between.
 		isObtainable = true;
