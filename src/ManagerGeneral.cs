@@ -104,7 +104,7 @@ public class ManagerGeneral : MonoBehaviour {
 		useGUILayout = false;
 		GUI.depth = 9;
 		GUI.Label (rectCornerPanel, "",stylePanel);
-		GUI.Label (rectText, mLevelup.bunkerList[0].gun.GetComponent<Gun>().name.ToString()+"\n\n"+gold.ToString()+"                      "+day.ToString(),styleText);
+		GUI.Label (rectText, mLevelup.bunkerList[0].gun.GetComponent<Gun>().name+"\n\n"+gold.ToString()+"                      "+day.ToString(),styleText);
 	
 	}
 	

@@ -161,7 +161,7 @@ public class ManagerLevelup : MonoBehaviour {
 			panelArtySkill.OnActivateDelayed(0.1f);
 			messagePanel.OnActivateDelayed(0.1f);
 			messagePanel.str = "Reinforcement arrived! \nAn artillery battalion has arrived the field, they'll give us some much needed fire support.";
-			messagePanel.styleText.fontSize = (int)(32*(float)Screen.width/1366.0f);
+			messagePanel.styleText.fontSize = (int)(32*Screen.width/1366.0f);
 			mGeneral.mGameplay.bunkerMe.LoadArtySkill();
 		}
 	}
@@ -184,17 +184,17 @@ public class ManagerLevelup : MonoBehaviour {
 		PlayerPrefs.SetInt ("day", mGeneral.day);
 		PlayerPrefs.SetString ("dateSaved", System.DateTime.Now.ToString("dd-MMM-yyyy"));
 		
-		mGeneral.day += 1; //incrementDayy
+		mGeneral.day += 1;
 		
 		// Difficulty values are capped separately. Spawn gap is 2.6*0.94^day with the day capped
 		// at 37, for example about 1.56 s on day 8. Speed is 0.5*1.028^day with the day capped at
 		// 33. Zombie HP is not capped and grows by 12% per day.
 		int factor = mGeneral.day;
 		if(factor>37) {factor = 37;}
-		mGeneral.mGameplay.tTillNextZombieAverage = 2.6f*Mathf.Pow(0.94f, (float)factor); //Difficulty Scale 
+		mGeneral.mGameplay.tTillNextZombieAverage = 2.6f*Mathf.Pow(0.94f, factor); //Difficulty Scale 
 		if(factor>33){factor = 33;}
-		mGeneral.mGameplay.zSpeedAverage = 0.50f*Mathf.Pow(1.028f,(float)factor);
-		mGeneral.mGameplay.hpScale = 0.95f*Mathf.Pow(1.12f,(float)mGeneral.day);
+		mGeneral.mGameplay.zSpeedAverage = 0.50f*Mathf.Pow(1.028f,factor);
+		mGeneral.mGameplay.hpScale = 0.95f*Mathf.Pow(1.12f,mGeneral.day);
 		
 		// Uses the capped factor, so day values above 33 never match; the checks for 40, and 30 in
 		// practice, match only within the cap range.
