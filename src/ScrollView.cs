@@ -103,10 +103,10 @@ public class ScrollView : AnimatedObject
 			
 			// Inner view is inset 3% of screen height at the top and 6.5% in total, leaving a
 			// margin inside the background frame.
-			Rect rectScrollInner_ = new Rect (rectScrollView.x, rectScrollView.y + Screen.height * 0.03f,
+			Rect rectInset = new Rect (rectScrollView.x, rectScrollView.y + Screen.height * 0.03f,
 											  rectScrollView.width, rectScrollView.height - Screen.height * 0.065f);
 			
-			scrollPosition = GUI.BeginScrollView (rectScrollInner_, scrollPosition, rectScrollInner, 
+			scrollPosition = GUI.BeginScrollView (rectInset, scrollPosition, rectScrollInner, 
 												  styleScroll, styleScroll);	
 			
 			for (int i = 0; i < thumbs.Count; i++)
