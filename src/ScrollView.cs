@@ -104,7 +104,7 @@ public class ScrollView : AnimatedObject
 			// Inner view is inset 3% of screen height at the top and 6.5% in total, leaving a
 			// margin inside the background frame.
 			Rect rectInset = new Rect (rectScrollView.x, rectScrollView.y + Screen.height * 0.03f,
-											  rectScrollView.width, rectScrollView.height - Screen.height * 0.065f);
+									   rectScrollView.width, rectScrollView.height - Screen.height * 0.065f);
 			
 			scrollPosition = GUI.BeginScrollView (rectInset, scrollPosition, rectScrollInner, 
 												  styleScroll, styleScroll);	
